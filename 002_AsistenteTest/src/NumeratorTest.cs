@@ -1,0 +1,21 @@
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using Asistente.Managers;
+
+namespace Asistente.Test
+{
+    [TestClass]
+    public class NumeratorTest
+    {
+        [TestMethod]
+        public void TestGetName()
+        {
+            // Counters are kept per prefix: "UseCase" and "Screen" each start at 1 and advance on
+            // their own. This test does not reset the shared Numerator first, so it expects to run
+            // before other calls to those prefixes.
+            Assert.AreEqual<string>("UseCase1", Numerator.Instance.GetName("UseCase"));
+            Assert.AreEqual<string>("Screen1", Numerator.Instance.GetName("Screen"));
+            Assert.AreEqual<string>("UseCase2", Numerator.Instance.GetName("UseCase"));
+            Assert.AreEqual<string>("Screen2", Numerator.Instance.GetName("Screen"));
+        }
+    }
+}
