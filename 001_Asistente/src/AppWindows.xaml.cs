@@ -7,7 +7,6 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using Asistente.Model.Representation;
 using System.Windows.Controls.Primitives;
-using Asistente.Presentation;
 using System.Threading;
 using System.Windows.Threading;
 using SearchOption = System.IO.SearchOption;

@@ -10,8 +10,9 @@ namespace Asistente.Test
         public void TestGetName()
         {
             // Counters are kept per prefix: "UseCase" and "Screen" each start at 1 and advance on
-            // their own. This test does not reset the shared Numerator first, so it expects to run
-            // before other calls to those prefixes.
+            // their own. The shared Numerator is reset first, as other tests ask for those
+            // prefixes too.
+            Numerator.Instance.Reset();
             Assert.AreEqual<string>("UseCase1", Numerator.Instance.GetName("UseCase"));
             Assert.AreEqual<string>("Screen1", Numerator.Instance.GetName("Screen"));
             Assert.AreEqual<string>("UseCase2", Numerator.Instance.GetName("UseCase"));

@@ -7,6 +7,7 @@ namespace Asistente.Test
     public class SerializerTests
     {
         [TestMethod]
+        [TestCategory("WindowsOnly")]
         public void TestSerializationAndDeserialization()
         {
             var app1 = new Model.Representation.Application();

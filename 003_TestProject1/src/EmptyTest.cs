@@ -33,9 +33,9 @@ namespace TestProject1
         [TestMethod]
         public void MeasureTestCases()
         {
-            // Searches every subfolder of the fixed case folder, so nested XML files are included
+            // Searches every subfolder of the shipped case folder, so nested XML files are included
             // too; an empty folder gives no iterations and the test passes.
-            var files = Directory.GetFiles(@"C:\Documents and Settings\Usuario Ejemplo\Escritorio\Mediciones\Casos de prueba\", "*.xml", SearchOption.AllDirectories);
+            var files = Directory.GetFiles("Cases/", "*.xml", SearchOption.AllDirectories);
             foreach (var file in files)
             {
                 // Any exception from loading or recalculating ends the loop and fails the test, so

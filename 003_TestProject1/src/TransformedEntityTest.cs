@@ -32,9 +32,8 @@ namespace TestProject1
         public void MeasureTest()
         {
             Asistente.ViewModel target = new Asistente.ViewModel();
-            // The file is read from a fixed absolute path, so this test fails on any machine where
-            // that XML case is missing.
-            target.App = Asistente.Serialization.Serializer.Instance.Deserialize(@"C:\Documents and Settings\Usuario Ejemplo\Escritorio\Mediciones\Casos de prueba\CasoDePrueba1.xml");
+            // The case file ships in Cases/ and is copied beside the test assembly.
+            target.App = Asistente.Serialization.Serializer.Instance.Deserialize("Cases/CasoDePrueba1.xml");
             target.Update();
         }
     }

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Text;
 using Asistente.Model.General;
-using Asistente.Util;
 
 namespace Asistente.Model.COSMIC
 {

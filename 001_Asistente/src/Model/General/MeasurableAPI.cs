@@ -8,13 +8,13 @@ namespace Asistente.Model.General
     */
     interface IfpugConvertible
     {
-        Measurable ConvertToIfpugModel(Asistente.Model.IFPUG.IfpugModel measurmentModel);
+        IMeasurable ConvertToIfpugModel(Asistente.Model.IFPUG.IfpugModel measurmentModel);
     }
 
     /// <summary>
     /// Anything that can report its size as a single integer.
     /// </summary>
-    public interface Measurable
+    public interface IMeasurable
     {
         int Measure();
     }

@@ -27,31 +27,57 @@ namespace Asistente.Model.Representation
 		{
 			updatesDeletesCascade = new List<Entity>();
 		}
-    }
 
-	public class Grid : EditablePanel
-	{
 		/// <summary>
 		/// The lists are new, but their items are added as they stand, not cloned. The copy points
 		/// at the same Entity, cascade entities and controls.
 		/// </summary>
-		public override Panel Clone()
+		protected Panel CloneInto(EditablePanel panel)
 		{
-			var grid = new Grid();
-			grid.Name = Name;
-			grid.Entity = Entity;
+			panel.Name = Name;
+			panel.Entity = Entity;
 
 			foreach (var updateEntity in UpdatesDeletesCascade)
 			{
-				grid.UpdatesDeletesCascade.Add(updateEntity);
+				panel.UpdatesDeletesCascade.Add(updateEntity);
 			}
 
 			foreach (var control in Controls)
 			{
-				grid.Controls.Add(control);
+				panel.Controls.Add(control);
 			}
 
-			return grid;
+			return panel;
+		}
+    }
+
+	public class Grid : EditablePanel
+	{
+		public override Panel Clone()
+		{
+			return CloneInto(new Grid());
+		}
+	}
+
+	/// <summary>
+	/// Edits one record of its entity.
+	/// </summary>
+	public class Form : EditablePanel
+	{
+		public override Panel Clone()
+		{
+			return CloneInto(new Form());
+		}
+	}
+
+	/// <summary>
+	/// Takes the values that select records of its entity.
+	/// </summary>
+	public class Filter : EditablePanel
+	{
+		public override Panel Clone()
+		{
+			return CloneInto(new Filter());
 		}
 	}
 }

@@ -1,0 +1,11 @@
+namespace Asistente.Model.IFPUG
+{
+    /// <summary>
+    /// Internal logical file and external interface file.
+    /// </summary>
+    public enum DataFunctionType
+    {
+        Ilf,
+        Eif
+    }
+}
