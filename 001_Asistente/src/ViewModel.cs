@@ -202,23 +202,22 @@ namespace Asistente
         }
 
         /// <summary>
-        /// Minutes carry over before seconds do, so the hour rolls over one tick late. For example,
-        /// 0:59:59 ticks to 0:60:00, and the next tick gives 1:00:01.
+        /// Seconds carry into minutes before minutes carry into hours, so 0:59:59 ticks to 1:00:00.
         /// </summary>
         public void AddSecond(object sender, EventArgs e)
         {
             Seconds += 1;
-            if (Minutes >= 60)
-            {
-                int addHours = Minutes / 60;
-                Hour += addHours;
-                Minutes -= (addHours * 60);
-            }
             if (Seconds >= 60)
             {
                 int addMinutes = Seconds / 60;
                 Minutes += addMinutes;
                 Seconds -= (addMinutes * 60);
+            }
+            if (Minutes >= 60)
+            {
+                int addHours = Minutes / 60;
+                Hour += addHours;
+                Minutes -= (addHours * 60);
             }
         }
 
