@@ -249,7 +249,7 @@ namespace Asistente
             List<Entity> entities = MultipleEntitySelection.ShowModal(viewModel.App);
             if (entities != null)
             {
-                viewModel.SelectedReadOnlyPanel.DataGroup = new Query(entities);
+                (Tab.SelectedItem == Graph ? viewModel.SelectedGraph : viewModel.SelectedReadOnlyPanel).DataGroup = new Query(entities);
             }
             this.Refresh(this.dataGroupLabelReadOnlyPanel);
             this.Refresh(this.dataGroupLabelGraph);

@@ -367,14 +367,14 @@ namespace Asistente
 
         /// <summary>
         /// Type names must match exactly, including case. Filter, Form and Grid set the editable
-        /// selection, Graph and Report set the read-only one. An unknown name creates nothing but
-        /// still raises "App". SelectedScreen must be set.
+        /// selection, Graph and Report set the read-only one, and a Graph is the selected graph too.
+        /// An unknown name creates nothing but still raises "App". SelectedScreen must be set.
         /// </summary>
         internal void NewPanel(string type)
         {
             if (type.Equals("Filter")) this.SelectedEditablePanel = this.SelectedScreen.NewFilter();
             if (type.Equals("Form")) this.SelectedEditablePanel = this.SelectedScreen.NewForm();
-            if (type.Equals("Graph")) this.SelectedReadOnlyPanel = this.SelectedScreen.NewGraph();
+            if (type.Equals("Graph")) this.SelectedReadOnlyPanel = this.SelectedGraph = this.SelectedScreen.NewGraph();
             if (type.Equals("Report")) this.SelectedReadOnlyPanel = this.SelectedScreen.NewReport();
             if (type.Equals("Grid")) this.SelectedEditablePanel = this.SelectedScreen.NewGrid();
             NotifyPropertyChanged("App");

@@ -198,8 +198,8 @@ namespace Asistente.Model.Representation{
 		}
 
 		private Element GetParent(Element target) {
-			// The exact type is compared, so only elements whose type is exactly Screen or Panel
-			// get a parent. The first match wins, and only screens' own Panels are searched.
+			// Screens and panels of any kind get a parent. The first match wins, and only screens'
+			// own Panels are searched.
 			if (target.GetType().Equals(typeof(Screen))) {
 				foreach (UseCase useCase in this.useCases) {
 					foreach (Screen screen in useCase.Screens) {
@@ -208,7 +208,7 @@ namespace Asistente.Model.Representation{
 						}
 					}
 				}
-			} else if (target.GetType().Equals(typeof(Panel))) {
+			} else if (typeof(Panel).IsAssignableFrom(target.GetType())) {
 				foreach (UseCase useCase in this.useCases) {
 					foreach (Screen screen in useCase.Screens) {
 						foreach (Panel panel in screen.Panels) {

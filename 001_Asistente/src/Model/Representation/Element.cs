@@ -2,7 +2,7 @@ using System.ComponentModel;
 
 namespace Asistente.Model.Representation
 {
-    public class Element
+    public class Element : INotifyPropertyChanged
     {
         private bool isExpanded;
         private bool isSelected;
