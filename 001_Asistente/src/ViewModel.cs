@@ -534,8 +534,8 @@ namespace Asistente
 
         /// <summary>
         /// True only when no panel anywhere uses the entity. This covers screen panels and the
-        /// master and every detail of each master-detail. The loop does not stop at the first panel
-        /// that uses it.
+        /// master, when there is one, and every detail of each master-detail. The loop does not
+        /// stop at the first panel that uses it.
         /// </summary>
         public bool CanRemoveEntity(Entity entity)
         {
@@ -546,7 +546,8 @@ namespace Asistente
                 {
                     foreach (var md in screen.MasterDetails)
                     {
-                        response &= PanelContainsEntity(md.Master, entity);
+                        if (md.Master != null)
+                            response &= PanelContainsEntity(md.Master, entity);
                         foreach (var detail in md.Details)
                         {
                             response &= PanelContainsEntity(detail, entity);
