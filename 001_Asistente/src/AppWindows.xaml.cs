@@ -745,7 +745,7 @@ namespace Asistente
             if (!System.IO.Directory.Exists("C:\\Cosif\\"))
                 System.IO.Directory.CreateDirectory("C:\\Cosif\\");
             viewModel.UpdateAppTime();
-            viewModel.Export("C:\\Cosif\\Backup_" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString()+ "_" + DateTime.Now.Hour.ToString() + "." + DateTime.Now.Minute.ToString() + "." + DateTime.Now.Second.ToString() +".xml");
+            viewModel.Export("C:\\Cosif\\Backup_" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString("00") + DateTime.Now.Day.ToString("00")+ "_" + DateTime.Now.Hour.ToString() + "." + DateTime.Now.Minute.ToString() + "." + DateTime.Now.Second.ToString() +".xml");
         }
 
     }

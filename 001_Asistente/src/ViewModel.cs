@@ -165,7 +165,7 @@ namespace Asistente
         public UseCaseLayoutCombinations UseCaseLayoutCombination
         {
             get { return useCaseLayoutCombination; }
-            set { useCaseLayoutCombination = value; NotifyPropertyChanged("UseCaseLayout"); }
+            set { useCaseLayoutCombination = value; NotifyPropertyChanged("UseCaseLayoutCombination"); }
         }
 
         bool selectedUseCaseLayout;
@@ -179,7 +179,7 @@ namespace Asistente
         public string TypeOfPanel
         {
             get { return typeOfPanel; }
-            set { typeOfPanel = value; NotifyPropertyChanged("typeOfPanel"); }
+            set { typeOfPanel = value; NotifyPropertyChanged("TypeOfPanel"); }
         }
         
         /// <summary>
@@ -286,17 +286,20 @@ namespace Asistente
         }
 
         /// <summary>
-        /// If the dialog returns null, App is not replaced, but the clock is still reloaded from
-        /// the current App.
+        /// If the dialog is cancelled or the file can't be read, App and the clock are kept.
         /// </summary>
         internal void Import()
         {
             string path = Serializer.Instance.OpenFileDialog();
             if (path != null)
             {
-                this.App = Serializer.Instance.Deserialize(path);
+                Application loaded = Serializer.Instance.Deserialize(path);
+                if (loaded != null)
+                {
+                    this.App = loaded;
+                    UpdateViewModelTime();
+                }
             }
-            UpdateViewModelTime();
         }
 
         /// <summary>

@@ -148,6 +148,14 @@ namespace Asistente.Test
             File.Delete(file);
             StringAssert.Contains(xls, "Total size: \t13");
             StringAssert.Contains(xls, "Functional Process: \tFP - List1\t Size: 2");
+            // A file that can't be written is reported to the caller.
+            Assert.ThrowsException<IOException>(() => model.ExportAsXls(Path.Combine(file, "missing", "summary.xls")));
+
+            // The clock may pass a day.
+            viewModel.Hour = 25;
+            viewModel.UpdateCosmic();
+            StringAssert.Contains(viewModel.CosmicRepresentation.ToString(), "Elapsed time: 25:30:36");
+            StringAssert.Contains(((CosmicModel)viewModel.CosmicRepresentation).ToHtml(), "Elapsed time: 25:30:36");
         }
 
         [TestMethod]
@@ -187,6 +195,13 @@ namespace Asistente.Test
 
             grid.Controls[0].ControlPattern = ControlPattern.PlainTextInput;
             StringAssert.Contains(CosmicConverter.Instance.Convert(app).ToString(), "FP - Empty1 Size: 4");
+
+            // A filter detail gets no Exit from a detail that has no entity yet.
+            var masterDetail = app.NewUseCase(UseCasePattern.Empty).NewScreen().NewMasterDetail();
+            masterDetail.NewMasterFilter().Entity = client;
+            masterDetail.NewDetailFilter().Entity = order;
+            masterDetail.NewMDetailGrid();
+            StringAssert.Contains(CosmicConverter.Instance.Convert(app).ToString(), "FP - Empty2 Size: 3");
 
             // A read of an object already read as part of another is not counted again.
             var process = new FunctionalProcess("FP");

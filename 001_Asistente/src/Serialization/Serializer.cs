@@ -78,9 +78,10 @@ namespace Asistente.Serialization
             try
             {
                 // StreamWriter(path) overwrites any existing file rather than appending.
-                StreamWriter sw = new StreamWriter(path);
-                sw.Write(text);
-                sw.Close();
+                using (StreamWriter sw = new StreamWriter(path))
+                {
+                    sw.Write(text);
+                }
             }
             catch (Exception e)
             {

@@ -293,7 +293,6 @@ namespace Asistente.Model.COSMIC
                     }
                     fp.AddExitMovement(new InterestObject(master.Name));
                     fp = ConvertPanelsControls(fp, screen, useCase, master);
-                    fp = ConvertDetailPanels(fp, screen, useCase, md);
                 }
                 else
                 {
@@ -332,8 +331,7 @@ namespace Asistente.Model.COSMIC
                         fp.AddReadMovement(new InterestObject(details.Entity.Name));
                     }
                     // A filter detail adds an Exit only when another detail of the same group uses
-                    // or cascades its entity. Both the filter and the other details must have a
-                    // non-null Entity here.
+                    // or cascades its entity.
                     if (HaveRelatedExitControls(details, md))
                         fp.AddExitMovement(new InterestObject(details.Name));
                 }
@@ -431,7 +429,7 @@ namespace Asistente.Model.COSMIC
                     if (typeof(EditablePanel).IsAssignableFrom(relP.GetType()))
                     {
                         EditablePanel editablePanel = (EditablePanel)relP;
-                        if ((editablePanel.UpdatesDeletesCascade.Contains(panel.Entity) || editablePanel.Entity.Name.Equals(panel.Entity.Name)))
+                        if ((editablePanel.UpdatesDeletesCascade.Contains(panel.Entity) || (editablePanel.Entity != null && panel.Entity != null && editablePanel.Entity.Name.Equals(panel.Entity.Name))))
                         {
                             return true;
                         }

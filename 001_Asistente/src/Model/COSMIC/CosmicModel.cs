@@ -50,11 +50,10 @@ namespace Asistente.Model.COSMIC
             builder.AppendLine("Application Name: " + this.app.Name);
             builder.AppendLine("Total size: " + this.Measure());
             
-            // DateTime is used only to format the elapsed time. Hours must be 0 to 23 and minutes
-            // and seconds 0 to 59, or the constructor throws. For example, 1, 5, 9 prints as
-            // 1:05:09 in es-ES.
-            DateTime date = new DateTime(1, 1, 1, app.Hours, app.Minutes, app.Seconds);
-            builder.AppendLine("Elapsed time: " + date.ToString("T", System.Globalization.CultureInfo.CreateSpecificCulture("es-ES")));
+            // The elapsed time prints as hours, then minutes and seconds of two digits; hours may
+            // pass 23. For example, 1, 5, 9 prints as 1:05:09.
+            TimeSpan time = new TimeSpan(app.Hours, app.Minutes, app.Seconds);
+            builder.AppendLine("Elapsed time: " + (int)time.TotalHours + time.ToString(@"\:mm\:ss"));
             builder.AppendLine("Mesurement average: " + this.MeasurementAverage() + "\n");
 
             builder.AppendLine("Number of Functional Process found: " + appProcess.Count);
@@ -80,33 +79,34 @@ namespace Asistente.Model.COSMIC
         {
             try
             {
-                StreamWriter excel = new StreamWriter(fileName);
-
-                excel.WriteLine("Application Name: " + "\t" + this.app.Name);
-                
-                DateTime date = new DateTime(1, 1, 1, app.Hours, app.Minutes, app.Seconds);
-                excel.WriteLine("Elapsed time: " + "\t" + date.ToString("T", System.Globalization.CultureInfo.CreateSpecificCulture("es-ES")));
-
-                excel.WriteLine("Total size: " + "\t" + this.Measure());
-                excel.WriteLine("Mesurement average: " + "\t" + this.MeasurementAverage() + "\n");
-               
-                excel.WriteLine("Number of Functional Process found: " + "\t" + appProcess.Count);
-                excel.WriteLine("\nSummary: ");
-                
-                foreach (FunctionalProcess function in appProcess)
+                using (StreamWriter excel = new StreamWriter(fileName))
                 {
-                    // Sorted here for the same reason as in ToString; this changes the order
-                    // inside the process objects.
-                    function.Sort();
-                    excel.WriteLine("Functional Process: " + "\t" + function.Name +"\t Size: "+ function.Measure());
-                    excel.WriteLine(function.ToString());
-                }
+                    excel.WriteLine("Application Name: " + "\t" + this.app.Name);
+                
+                    TimeSpan time = new TimeSpan(app.Hours, app.Minutes, app.Seconds);
+                    excel.WriteLine("Elapsed time: " + "\t" + (int)time.TotalHours + time.ToString(@"\:mm\:ss"));
 
-                excel.Close();
+                    excel.WriteLine("Total size: " + "\t" + this.Measure());
+                    excel.WriteLine("Mesurement average: " + "\t" + this.MeasurementAverage() + "\n");
+               
+                    excel.WriteLine("Number of Functional Process found: " + "\t" + appProcess.Count);
+                    excel.WriteLine("\nSummary: ");
+                
+                    foreach (FunctionalProcess function in appProcess)
+                    {
+                        // Sorted here for the same reason as in ToString; this changes the order
+                        // inside the process objects.
+                        function.Sort();
+                        excel.WriteLine("Functional Process: " + "\t" + function.Name +"\t Size: "+ function.Measure());
+                        excel.WriteLine(function.ToString());
+                    }
+                }
             }
 
             catch (Exception Ex_)
-            { }
+            {
+                throw new IOException("The COSMIC summary could not be exported to " + fileName + ".", Ex_);
+            }
 
         }
 
@@ -126,8 +126,8 @@ namespace Asistente.Model.COSMIC
             builder.AppendLine("Total size: " + this.Measure() + " CFP");
             builder.AppendLine("<br>");
 
-            DateTime date = new DateTime(1, 1, 1, app.Hours, app.Minutes, app.Seconds);
-            builder.AppendLine("Elapsed time: " + date.ToString("T", System.Globalization.CultureInfo.CreateSpecificCulture("es-ES")));
+            TimeSpan time = new TimeSpan(app.Hours, app.Minutes, app.Seconds);
+            builder.AppendLine("Elapsed time: " + (int)time.TotalHours + time.ToString(@"\:mm\:ss"));
             builder.AppendLine("</br>");
 
             builder.AppendLine("<br>");
@@ -169,7 +169,8 @@ namespace Asistente.Model.COSMIC
 
             builder.AppendLine("<tr><td>" + "<br>" + "<b>Functional Process</b>" + "</br>" + "</td>" + "<td>" + "<br>" + "<b>Move Type: </b>" + "</br>" + "</td>" + "<td>" + "<br>" + "<b>Interest Object</b>" + "</br>" + "</td>" + "</tr>");
 
-            // function.ToHtml supplies the cells of each row; this loop adds only the row tags.
+            // function.ToHtml supplies the rows of each process; this loop opens the first and
+            // closes the last.
             foreach (FunctionalProcess function in appProcess)
             {
                 builder.Append("<tr>");

@@ -130,7 +130,8 @@ namespace Asistente.Model.COSMIC
         }
 
         /// <summary>
-        /// Writes the name cell, then one row per movement. Rows follow the current list order, so
+        /// Writes the name cell, then one row per movement under an empty name cell. The caller
+        /// opens the first row and closes the last. Rows follow the current list order, so
         /// calling Sort first groups them by type.
         /// </summary>
         public string ToHtml()
@@ -141,11 +142,9 @@ namespace Asistente.Model.COSMIC
             sb.Append("</td>");
             foreach (var movement in movements)
             {
-                sb.Append("<tr>");
-                sb.Append("<td>");
-                sb.AppendLine(movement.ToString());
-                sb.Append("</td>");
                 sb.Append("</tr>");
+                sb.Append("<tr><td></td>");
+                sb.AppendLine(movement.ToString());
             }
             return sb.ToString();
         }
