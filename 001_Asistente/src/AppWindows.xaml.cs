@@ -125,7 +125,7 @@ namespace Asistente
             this.UseCasePatternBoxUC.SelectedItem = pattern;
             Refresh(this.AppTreeView);
             Refresh(this.ComboBoxUseCase);
-            GoToUSeCaseTab();
+            GoToUseCaseTab();
 
         }
         private void NewMasterClick(object sender, RoutedEventArgs e)
@@ -153,7 +153,7 @@ namespace Asistente
         }
         private void PlayStartClick(object sender, RoutedEventArgs e)
         {
-            viewModel.PlayPasue();
+            viewModel.PlayPause();
             Refresh(this.PlayPauseButton);
         }
         private void UpdateIfpugClick(object sender, MouseButtonEventArgs e)
@@ -406,7 +406,7 @@ namespace Asistente
             {
                 if (this.AppTreeView.SelectedItem.GetType() == typeof(UseCase))
                 {
-                    GoToUSeCaseTab();
+                    GoToUseCaseTab();
                     viewModel.SelectedUseCase = this.AppTreeView.SelectedItem as UseCase;
                 }
                 else if (this.AppTreeView.SelectedItem.GetType() == typeof(Screen))
@@ -541,7 +541,7 @@ namespace Asistente
         ///<summary>
         ///go to use case tab
         /// </summary>
-        private void GoToUSeCaseTab() {
+        private void GoToUseCaseTab() {
             Tab.SelectedIndex = 1;
         }
 

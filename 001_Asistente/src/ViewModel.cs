@@ -58,7 +58,7 @@ namespace Asistente
         public bool Playing
         {
             get { return playing; }
-            // Raises no change notification. Only PlayPasue reads it.
+            // Raises no change notification. Only PlayPause reads it.
             set { playing = value; }
         }
 
@@ -224,7 +224,7 @@ namespace Asistente
         /// <summary>
         /// Stopping the timer keeps the counters, so resuming continues from the same time.
         /// </summary>
-        public void PlayPasue()
+        public void PlayPause()
         {
             Playing = !Playing;
             if (Playing)
@@ -480,7 +480,7 @@ namespace Asistente
         {
             if (type.Equals("Filter")) this.SelectedEditablePanel = this.SelectedMasterDetail.NewDetailFilter();
             if (type.Equals("Form")) this.SelectedEditablePanel = this.SelectedMasterDetail.NewDetailForm();
-            if (type.Equals("Grid")) this.SelectedEditablePanel = this.SelectedMasterDetail.NewMDetailGrid();
+            if (type.Equals("Grid")) this.SelectedEditablePanel = this.SelectedMasterDetail.NewDetailGrid();
         }
 
         internal void DeleteEditablePanel()
@@ -550,15 +550,15 @@ namespace Asistente
                     foreach (var md in screen.MasterDetails)
                     {
                         if (md.Master != null)
-                            response &= PanelContainsEntity(md.Master, entity);
+                            response &= PanelDoesNotUseEntity(md.Master, entity);
                         foreach (var detail in md.Details)
                         {
-                            response &= PanelContainsEntity(detail, entity);
+                            response &= PanelDoesNotUseEntity(detail, entity);
                         }
                     }
                     foreach (var panel in screen.Panels)
                     {
-                        response &= PanelContainsEntity(panel, entity);
+                        response &= PanelDoesNotUseEntity(panel, entity);
                     }
                 }
             }
@@ -570,7 +570,7 @@ namespace Asistente
         /// results. Entities are matched by Name, so a different Entity with the same name also
         /// counts.
         /// </summary>
-        private bool PanelContainsEntity(Panel panel, Entity entity)
+        private bool PanelDoesNotUseEntity(Panel panel, Entity entity)
         {
             bool response = false;
             string compareName=entity.Name;

@@ -26,7 +26,7 @@ namespace Asistente.Test
         {
             Numerator.Instance.Reset();
             var viewModel = new ViewModel();
-            viewModel.PlayPasue();
+            viewModel.PlayPause();
             viewModel.Hour = 1;
             viewModel.Minutes = 30;
             viewModel.Seconds = 36;
@@ -200,7 +200,7 @@ namespace Asistente.Test
             var masterDetail = app.NewUseCase(UseCasePattern.Empty).NewScreen().NewMasterDetail();
             masterDetail.NewMasterFilter().Entity = client;
             masterDetail.NewDetailFilter().Entity = order;
-            masterDetail.NewMDetailGrid();
+            masterDetail.NewDetailGrid();
             StringAssert.Contains(CosmicConverter.Instance.Convert(app).ToString(), "FP - Empty2 Size: 3");
 
             // A read of an object already read as part of another is not counted again.

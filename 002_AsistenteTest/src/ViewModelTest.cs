@@ -19,7 +19,7 @@ namespace Asistente.Test
             Numerator.Instance.Reset();
             var viewModel = new ViewModel();
             // The clock is stopped so that no tick runs while a test reads it.
-            viewModel.PlayPasue();
+            viewModel.PlayPause();
             return viewModel;
         }
 
@@ -259,9 +259,9 @@ namespace Asistente.Test
             viewModel.UpdateAppTime();
             Assert.AreEqual("1:0:0", viewModel.App.GetTime());
 
-            viewModel.PlayPasue();
+            viewModel.PlayPause();
             Assert.IsTrue(viewModel.Time.Enabled);
-            viewModel.PlayPasue();
+            viewModel.PlayPause();
         }
 
         [TestMethod]

@@ -69,7 +69,7 @@ namespace Asistente.Serialization
             {
                 // The exception is swallowed after the message, so callers cannot tell the save
                 // failed.
-                ThrowError("An Error ocurred during Serialization.\n The measurment data will not be saved.", "Export Error");
+                ShowError("An Error ocurred during Serialization.\n The measurment data will not be saved.", "Export Error");
             }
         }
 
@@ -85,7 +85,7 @@ namespace Asistente.Serialization
             }
             catch (Exception e)
             {
-                ThrowError("An Error ocurred during saving.", "Saving Error");
+                ShowError("An Error ocurred during saving.", "Saving Error");
             }
         }        
 
@@ -108,7 +108,7 @@ namespace Asistente.Serialization
             }
             catch (Exception e)
             {
-                ThrowError("An error ocurred during Deserialization.\nThe measurement data will not be loaded.", "Import Error");
+                ShowError("An error ocurred during Deserialization.\nThe measurement data will not be loaded.", "Import Error");
             }
             return null;
         }
@@ -175,7 +175,7 @@ namespace Asistente.Serialization
         /// <summary>
         /// Only shows a message box and throws nothing, so execution continues after every call.
         /// </summary>
-        public void ThrowError(string errorDescription, string title)
+        public void ShowError(string errorDescription, string title)
         {
             MessageBox.Show(errorDescription, title);
         }

@@ -107,7 +107,7 @@ namespace Asistente.Model.Representation
             return form;
         }
 
-        internal EditablePanel NewMDetailGrid()
+        internal EditablePanel NewDetailGrid()
         {
             EditablePanel grid = NewGrid();
             this.Details.Add(grid);

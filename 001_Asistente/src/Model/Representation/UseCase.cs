@@ -142,7 +142,7 @@ namespace Asistente.Model.Representation
                         // Any panel that is not an EditablePanel is handled as a ReadOnlyPanel.
                         if (typeof(EditablePanel).IsAssignableFrom(panel.GetType()))
                         {
-                            AddIfNotContains(entities, GetEntitiesEditablePabel(panel as EditablePanel));
+                            AddIfNotContains(entities, GetEntitiesEditablePanel(panel as EditablePanel));
                         }
                         else
                             AddIfNotContains(entities, GetEntitiesReadOnlyPanel(panel as ReadOnlyPanel));
@@ -152,11 +152,11 @@ namespace Asistente.Model.Representation
                     {
                         if (masterDetail.Master != null)
                         {
-                            AddIfNotContains(entities, GetEntitiesEditablePabel(masterDetail.Master));
+                            AddIfNotContains(entities, GetEntitiesEditablePanel(masterDetail.Master));
                         }
                         foreach (var detail in masterDetail.Details)
                         {
-                            AddIfNotContains(entities, GetEntitiesEditablePabel(detail));
+                            AddIfNotContains(entities, GetEntitiesEditablePanel(detail));
                         }
                     }
 
@@ -293,7 +293,7 @@ namespace Asistente.Model.Representation
         /// An editable panel reaches its own entity plus every entity it updates or deletes in
         /// cascade.
         /// </summary>
-        private List<Entity> GetEntitiesEditablePabel(EditablePanel panel)
+        private List<Entity> GetEntitiesEditablePanel(EditablePanel panel)
         {
             List<Entity> entities = new List<Entity>();
             if (panel.Entity != null)
