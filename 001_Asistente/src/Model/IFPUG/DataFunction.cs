@@ -69,7 +69,7 @@ namespace Asistente.Model.IFPUG
         /// <summary>
         /// Emits three HTML table cells: the upper-cased type, then DET, then RET.
         /// </summary>
-        public override string ToString()
+        internal string ToHtml()
         {
             var sb = new StringBuilder();
             sb.Append("<td>");
@@ -85,10 +85,9 @@ namespace Asistente.Model.IFPUG
         }
 
         /// <summary>
-        /// Produces tab-separated text, not markup. Each value is preceded by a tab, e.g.
-        /// "\tILF\t5\t2".
+        /// Each value is preceded by a tab, e.g. "\tILF\t5\t2".
         /// </summary>
-        internal string ToHtml()
+        public override string ToString()
         {
             var sb = new StringBuilder();
             sb.Append("\t" + this.Type.ToString().ToUpper());

@@ -38,7 +38,7 @@ namespace Asistente.Model.IFPUG
         {
             StringBuilder sb = new StringBuilder();
             sb.Append("\t" + Entity.Name);
-            sb.Append("\t" + DataFunction.ToHtml());
+            sb.Append("\t" + DataFunction.ToString());
             sb.Append("\t" + Ufp);
             return sb.ToString();
         }
@@ -49,9 +49,7 @@ namespace Asistente.Model.IFPUG
             sb.Append("<td>");
             sb.Append(Entity.Name);
             sb.Append("</td>");
-            // The data function's ToString output goes into the HTML row, while the tab-separated
-            // ToString uses its ToHtml.
-            sb.Append(DataFunction.ToString());
+            sb.Append(DataFunction.ToHtml());
             sb.Append("<td>");
             sb.Append(Ufp);
             sb.Append("</td>");
