@@ -10,12 +10,12 @@ namespace Asistente
     /// </summary>
     public class MultipleEntitySelectionViewModel
     {
-        private Collection<Entity> db;
+        private Collection<Entity> entities;
 
         public Collection<Entity> Entities
         {
-            get { return db; }
-            set { db = value; }
+            get { return entities; }
+            set { entities = value; }
         }
 
         public MultipleEntitySelectionViewModel()

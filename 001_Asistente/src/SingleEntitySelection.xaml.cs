@@ -36,14 +36,14 @@ namespace Asistente
 
 		public static Entity ShowModal(Application app)
 		{
-			var usedEntitiesSelection = new SingleEntitySelection();
-			usedEntitiesSelection.PopulateEntities(app);
+			var dialog = new SingleEntitySelection();
+			dialog.PopulateEntities(app);
 
-			var showDialog = usedEntitiesSelection.ShowDialog();
+			var result = dialog.ShowDialog();
 			// A null dialog result is handled like OK.
-			if (showDialog == null || (bool)showDialog)
+			if (result == null || (bool)result)
 			{
-				return usedEntitiesSelection.GetSelectedEntity();
+				return dialog.GetSelectedEntity();
 			}
 
 			return null;

@@ -47,20 +47,20 @@ namespace Asistente.Model.COSMIC
 
         public void AddExitMovement(InterestObject io)
         {
-            DataMovement entry = new DataMovement(DataMovementType.Exit, io);
-            addMovement(entry);
+            DataMovement exit = new DataMovement(DataMovementType.Exit, io);
+            addMovement(exit);
         }
 
         public void AddReadMovement(InterestObject io)
         {
-            DataMovement entry = new DataMovement(DataMovementType.Read, io);
-            addMovement(entry);
+            DataMovement read = new DataMovement(DataMovementType.Read, io);
+            addMovement(read);
         }
 
         public void AddWriteMovement(InterestObject io)
         {
-            DataMovement entry = new DataMovement(DataMovementType.Write, io);
-            addMovement(entry);
+            DataMovement write = new DataMovement(DataMovementType.Write, io);
+            addMovement(write);
         }
 
         public int Measure()

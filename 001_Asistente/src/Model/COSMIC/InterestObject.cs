@@ -29,9 +29,9 @@ namespace Asistente.Model.COSMIC
         /// object.Equals, so collections that use default equality ignore it. It throws if the name
         /// is null.
         /// </summary>
-        public bool Equals(string nme)
+        public bool Equals(string otherName)
         {
-            return name.Equals(nme);
+            return name.Equals(otherName);
         }
     }
 }

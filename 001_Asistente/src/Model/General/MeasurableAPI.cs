@@ -8,7 +8,7 @@ namespace Asistente.Model.General
     */
     interface IfpugConvertible
     {
-        IMeasurable ConvertToIfpugModel(Asistente.Model.IFPUG.IfpugModel measurmentModel);
+        IMeasurable ConvertToIfpugModel(Asistente.Model.IFPUG.IfpugModel measurementModel);
     }
 
     /// <summary>

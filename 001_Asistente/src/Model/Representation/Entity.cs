@@ -104,18 +104,18 @@ namespace Asistente.Model.Representation
             if (this.OverwrittenMeasures)
                 return this.Dets;
             int detValue = 0;
-            List<string> paneles = new List<string>();
+            List<string> controlNames = new List<string>();
             foreach (var editablePanel in this.GetEditablePanels(app))
             {
                 foreach (var control in editablePanel.Controls)
                 {
-                    if (paneles.Contains(control.Name))
+                    if (controlNames.Contains(control.Name))
                         continue;
                     // Each distinct control name counts once per entity, even when the same
                     // control appears on several panels; a control repeated by name elsewhere adds
                     // nothing more.
                     detValue += ControlManager.Instance.GetDetDataFunction(control.ControlPattern) * control.Quantity;
-                    paneles.Add(control.Name);
+                    controlNames.Add(control.Name);
                     if (!panelDet.Contains(editablePanel))
                     {
                         panelDet.Add(editablePanel);
@@ -128,7 +128,7 @@ namespace Asistente.Model.Representation
         private int GetDetails(Application app)
         {
             int retValue = 0;
-            List<string> paneles = new List<string>();
+            List<string> masterDetailNames = new List<string>();
             foreach (var useCase in app.UseCases)
             {
                 foreach (var screen in useCase.Screens)
@@ -141,10 +141,10 @@ namespace Asistente.Model.Representation
                         {
                             // Master-details are told apart by name: a second one with the same
                             // name on another screen adds no details.
-                            if (!paneles.Contains(md.Name))
+                            if (!masterDetailNames.Contains(md.Name))
                             {
                                 retValue += md.Details.Count();
-                                paneles.Add(md.Name);
+                                masterDetailNames.Add(md.Name);
                                 if (!masterDetailsRet.Contains(md))
                                 {
                                     masterDetailsRet.Add(md);
@@ -193,7 +193,7 @@ namespace Asistente.Model.Representation
                     }
                 }
             }
-            List<EditablePanel> lista = new List<EditablePanel>();
+            List<EditablePanel> editablePanels = new List<EditablePanel>();
             foreach (var panel in panels)
             {
                 // Filter panels are editable panels but are left out, so their controls never add
@@ -206,12 +206,12 @@ namespace Asistente.Model.Representation
                     {
                         if (editablePanel.Entity.Name.Equals(Name))
                         {
-                            lista.Add(editablePanel);
+                            editablePanels.Add(editablePanel);
                         }
                     }
                 }
             }
-            return lista;
+            return editablePanels;
         }
 
         public override string ToString()

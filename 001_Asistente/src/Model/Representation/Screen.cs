@@ -103,7 +103,7 @@ namespace Asistente.Model.Representation
         {
             // MemberwiseClone copies Name, Description and the base fields, but it would also
             // share the three lists, so each list is rebuilt below from element clones.
-            Screen Clone = (Screen)this.MemberwiseClone();
+            Screen clone = (Screen)this.MemberwiseClone();
             Collection<Action> actions = new Collection<Action>();
             Collection<MasterDetail> masterDetails = new Collection<MasterDetail>();
             Collection<Panel> panels = new Collection<Panel>();
@@ -113,18 +113,18 @@ namespace Asistente.Model.Representation
             }
             // The clone gets its own lists, so adding or removing parts on the copy leaves this
             // screen's lists unchanged.
-            Clone.Actions = actions;
+            clone.Actions = actions;
             foreach (MasterDetail masterDetail in this.MasterDetails)
             {
                 masterDetails.Add(masterDetail.Clone());
             }
-            Clone.MasterDetails = masterDetails;
+            clone.MasterDetails = masterDetails;
             foreach (Panel panel in this.Panels)
             {
                 panels.Add(panel.Clone());
             }
-            Clone.Panels = panels;
-            return Clone;
+            clone.Panels = panels;
+            return clone;
         }
 
         public Action NewAction()
