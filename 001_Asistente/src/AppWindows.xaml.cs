@@ -196,8 +196,7 @@ namespace Asistente
             {
                 case MessageBoxResult.Yes:
                     UseCasePattern pattern = (UseCasePattern)this.UseCasePatternBoxUC.SelectedItem;
-                    UseCase usecase = this.viewModel.SelectedUseCase;                
-                    viewModel.ChangeUseCase(usecase, pattern);
+                    viewModel.ChangeUseCase(this.viewModel.SelectedUseCase, pattern);
                     this.UseCasePatternBoxUC.SelectedItem = pattern;
                     Refresh(this.AppTreeView);
                     break;
@@ -212,9 +211,9 @@ namespace Asistente
             if (entities != null)
             {
                 if (entities.Count != 0)
-                    ((Control) viewModel.SelectedControl).DataGroup = new Query(entities);
+                    viewModel.SelectedControl.DataGroup = new Query(entities);
                 else
-                    ((Control) viewModel.SelectedControl).DataGroup = null;
+                    viewModel.SelectedControl.DataGroup = null;
             }
             this.Refresh(this.EditablePanel);
             this.Refresh(this.ControlsReadOnly);
@@ -609,7 +608,7 @@ namespace Asistente
 
                 System.Diagnostics.Process.Start(path[0]);
             }
-            catch (Exception a) {
+            catch (Exception) {
                 MessageBox.Show("An error occurred when attempting to open the file Ayuda Asistente COSIF.CHM" + parentInfo);
             }
         }
@@ -623,7 +622,7 @@ namespace Asistente
 
                 System.Diagnostics.Process.Start(path[0]);
             }
-            catch (Exception a) {
+            catch (Exception) {
                 MessageBox.Show("An error occurred when attempting to open the file Ayuda Asistente COSIF.CHM");
             }
         }
@@ -637,7 +636,7 @@ namespace Asistente
 
                 System.Diagnostics.Process.Start(path[0]);
             }
-            catch (Exception a) {
+            catch (Exception) {
                 MessageBox.Show("An error occurred when attempting to open the file Ayuda Asistente COSIF.CHM");
             }
         }
@@ -651,7 +650,7 @@ namespace Asistente
 
                 System.Diagnostics.Process.Start(path[0]);
             }
-            catch (Exception a) {
+            catch (Exception) {
                 MessageBox.Show("An error occurred when attempting to open the file Ayuda Asistente COSIF.CHM");
             }
         }
@@ -665,7 +664,7 @@ namespace Asistente
 
                 System.Diagnostics.Process.Start(path[0]);
             }
-            catch (Exception a) {
+            catch (Exception) {
                 MessageBox.Show("An error occurred when attempting to open the file aneles de Ayuda Asistente COSIF.CHM");
             }
         }
@@ -680,7 +679,7 @@ namespace Asistente
 
                 System.Diagnostics.Process.Start(path[0]);
             }
-            catch (Exception a) {
+            catch (Exception) {
                 MessageBox.Show("An error occurred when attempting to open the file Ayuda Asistente COSIF.CHM");
             }
         }
@@ -695,7 +694,7 @@ namespace Asistente
 
                 System.Diagnostics.Process.Start(path[0]);
             }
-            catch (Exception a) {
+            catch (Exception) {
                 MessageBox.Show("An error occurred when attempting to open the file Ayuda Asistente COSIF.CHM");
             }
         }
@@ -709,7 +708,7 @@ namespace Asistente
 
                 System.Diagnostics.Process.Start(path[0]);
             }
-            catch (Exception a) {
+            catch (Exception) {
                 MessageBox.Show("An error occurred when attempting to open the file Ayuda Asistente COSIF.CHM");
             }
         }
@@ -723,7 +722,7 @@ namespace Asistente
 
                 System.Diagnostics.Process.Start(path[0]);
             }
-            catch (Exception a) {
+            catch (Exception) {
                 MessageBox.Show("An error occurred when attempting to open the file Ayuda Asistente COSIF.CHM");
             }
         }

@@ -65,7 +65,7 @@ namespace Asistente.Serialization
                     serializer.Serialize(fs, app);
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 // The exception is swallowed after the message, so callers cannot tell the save
                 // failed.
@@ -83,7 +83,7 @@ namespace Asistente.Serialization
                     sw.Write(text);
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 ShowError("An Error ocurred during saving.", "Saving Error");
             }
@@ -106,7 +106,7 @@ namespace Asistente.Serialization
                     return serializer.Deserialize(reader) as Application;
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 ShowError("An error ocurred during Deserialization.\nThe measurement data will not be loaded.", "Import Error");
             }

@@ -175,7 +175,7 @@ namespace Asistente.Model.COSMIC
                             {
                                 Query q = control.DataGroup as Query;
                                 foreach (Entity e in q.UsedEntities)
-                                    fp.AddReadMovement(new InterestObject(((Entity)e).Name));
+                                    fp.AddReadMovement(new InterestObject(e.Name));
                                 fp.AddExitMovement(new InterestObject(panel.Name + "-" + control.Name));
                             }
                             fp.AddEntryMovement(new InterestObject(panel.Name));
@@ -187,7 +187,7 @@ namespace Asistente.Model.COSMIC
                             {
                                 Query q = control.DataGroup as Query;
                                 foreach (Entity e in q.UsedEntities)
-                                    fp.AddReadMovement(new InterestObject(((Entity)e).Name));
+                                    fp.AddReadMovement(new InterestObject(e.Name));
                                 fp.AddExitMovement(new InterestObject(panel.Name + "-" + control.Name));
                             }
                             break;
@@ -196,7 +196,7 @@ namespace Asistente.Model.COSMIC
                             {
                                 Query q = control.DataGroup as Query;
                                 foreach (Entity e in q.UsedEntities)
-                                    fp.AddReadMovement(new InterestObject(((Entity)e).Name));
+                                    fp.AddReadMovement(new InterestObject(e.Name));
                                 fp.AddExitMovement(new InterestObject(panel.Name + "-" + control.Name));
                             }
                             fp.AddEntryMovement(new InterestObject(panel.Name));

@@ -13,7 +13,6 @@ namespace Asistente.Model.COSMIC
         /// </summary>
         public CosmicMeasurer(Asistente.Model.Representation.Application app)
         {
-            this.measurementModel = new CosmicModel(app);
             this.measurementModel = CosmicConverter.Instance.Convert(app);
         }
 

@@ -232,10 +232,7 @@ namespace Asistente.Model.IFPUG
             return stringBuilder.ToString();
         }
 
-	    /// <summary>
-	    /// Returned as object. It is only joined into strings, where it prints as the sum.
-	    /// </summary>
-	    private object GetTotalTransformedEntities()
+	    private int GetTotalTransformedEntities()
         {
 			return TransformedEntities.Sum(transformedEntity => transformedEntity.Ufp);
         }

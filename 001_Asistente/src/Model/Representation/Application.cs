@@ -283,8 +283,7 @@ namespace Asistente.Model.Representation{
 		}
 
 		public IMeasurable ConvertToCosmicModel() {
-			CosmicModel model = CosmicConverter.Instance.Convert(this);
-			return model;
+			return CosmicConverter.Instance.Convert(this);
 		}
 
 	}

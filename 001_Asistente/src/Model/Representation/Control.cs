@@ -55,10 +55,8 @@ namespace Asistente.Model.Representation
         public IMeasurable ConvertToIfpugModel(IfpugModel ifpugModel)
         {
             TransformedControl ifpugControl= new TransformedControl{ Control = this, TransactionalFunction = {Type = TransactionalFunctionType.Eq}};
-            int dets=GetDets();
-            ifpugControl.AddDet(dets);
-            int ftrs=GetFtrs();
-            ifpugControl.AddFtr(ftrs);
+            ifpugControl.AddDet(GetDets());
+            ifpugControl.AddFtr(GetFtrs());
             ifpugModel.Add(ifpugControl);
             return ifpugModel;
         }
