@@ -210,10 +210,7 @@ namespace Asistente.Managers
 
         public UseCase GetLogin(Entity entity)
         {
-            // The literal "Login" equals UseCasePattern.Login.ToString(), so both spellings share
-            // one counter. The same holds for the other literal keys below, and renaming an enum
-            // member would split them.
-            UseCase useCase = new UseCase { Pattern = UseCasePattern.Login, Name = Numerator.Instance.GetName("Login") };
+            UseCase useCase = new UseCase { Pattern = UseCasePattern.Login, Name = Numerator.Instance.GetName(UseCasePattern.Login.ToString()) };
             useCase.Description = useCase.Name;
             Screen s = useCase.NewScreen();
             Form mainGuiElement = s.NewForm();
@@ -237,7 +234,7 @@ namespace Asistente.Managers
 
         public UseCase GetWorkWith(Entity master)
         {
-            UseCase useCase = new UseCase{Pattern = UseCasePattern.WorkWith, Name = Numerator.Instance.GetName("WorkWith")};
+            UseCase useCase = new UseCase{Pattern = UseCasePattern.WorkWith, Name = Numerator.Instance.GetName(UseCasePattern.WorkWith.ToString())};
             useCase.Description = useCase.Name;
             Screen s = useCase.NewScreen();
             Grid mainGuiElement = s.NewGrid();
@@ -256,7 +253,7 @@ namespace Asistente.Managers
         /// </summary>
         public UseCase GetNew(Entity master, Entity detail, UseCaseComplexity complexity, UseCaseCardinality cardinality)
         {
-            UseCase useCase = new UseCase {Pattern = UseCasePattern.New, Name = Numerator.Instance.GetName("New")};
+            UseCase useCase = new UseCase {Pattern = UseCasePattern.New, Name = Numerator.Instance.GetName(UseCasePattern.New.ToString())};
             useCase.Description = useCase.Name;
             Screen s = useCase.NewScreen();
             if (complexity == UseCaseComplexity.Simple && cardinality == UseCaseCardinality.One)
@@ -301,7 +298,7 @@ namespace Asistente.Managers
         /// </summary>
         public UseCase GetUpdate(Entity master, Entity detail, UseCaseComplexity complexity, UseCaseCardinality cardinality, UseCaseLayout layout)
         {
-            UseCase useCase = new UseCase {Name = Numerator.Instance.GetName("Update"), Pattern = UseCasePattern.Update};
+            UseCase useCase = new UseCase {Name = Numerator.Instance.GetName(UseCasePattern.Update.ToString()), Pattern = UseCasePattern.Update};
             useCase.Description = useCase.Name;
             Screen s = useCase.NewScreen();
             if (complexity == UseCaseComplexity.Simple && cardinality == UseCaseCardinality.One)
@@ -349,7 +346,7 @@ namespace Asistente.Managers
         /// </summary>
         public UseCase GetSearch(Entity entity)
         {
-            UseCase useCase = new UseCase{Name = Numerator.Instance.GetName("Search"), Pattern = UseCasePattern.Search};
+            UseCase useCase = new UseCase{Name = Numerator.Instance.GetName(UseCasePattern.Search.ToString()), Pattern = UseCasePattern.Search};
             useCase.Description = useCase.Name;
             Screen s = useCase.NewScreen();
             Filter f = s.NewFilter();
@@ -363,7 +360,7 @@ namespace Asistente.Managers
 
         public UseCase GetList(Entity entity)
         {
-            UseCase useCase = new UseCase{Pattern = UseCasePattern.List, Name = Numerator.Instance.GetName("List")};
+            UseCase useCase = new UseCase{Pattern = UseCasePattern.List, Name = Numerator.Instance.GetName(UseCasePattern.List.ToString())};
             useCase.Description = useCase.Name;
             Screen s = useCase.NewScreen();
             // A report binds through DataGroup rather than Entity.
@@ -375,7 +372,7 @@ namespace Asistente.Managers
 
         public UseCase GetConfiguration(Entity entity)
         {
-            UseCase useCase = new UseCase{Pattern = UseCasePattern.Configuration, Name = Numerator.Instance.GetName("Configuration")};
+            UseCase useCase = new UseCase{Pattern = UseCasePattern.Configuration, Name = Numerator.Instance.GetName(UseCasePattern.Configuration.ToString())};
             useCase.Description = useCase.Name;
             Screen s = useCase.NewScreen();
             Form mainGuiElement = s.NewForm();
