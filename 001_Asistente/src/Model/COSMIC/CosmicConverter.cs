@@ -321,32 +321,32 @@ namespace Asistente.Model.COSMIC
         {
             // Each detail follows the standalone editable-panel rules, with its own cascade
             // exclusions.
-            foreach (EditablePanel details in md.Details)
+            foreach (EditablePanel detail in md.Details)
             {
                 //Si el panel puede leer
-                if (details.GetType() == typeof(Filter))
+                if (detail.GetType() == typeof(Filter))
                 {
-                    if (details.Entity != null)
+                    if (detail.Entity != null)
                     {
-                        fp.AddReadMovement(new InterestObject(details.Entity.Name));
+                        fp.AddReadMovement(new InterestObject(detail.Entity.Name));
                     }
                     // A filter detail adds an Exit only when another detail of the same group uses
                     // or cascades its entity.
-                    if (HaveRelatedExitControls(details, md))
-                        fp.AddExitMovement(new InterestObject(details.Name));
+                    if (HaveRelatedExitControls(detail, md))
+                        fp.AddExitMovement(new InterestObject(detail.Name));
                 }
                 else
                 {
                     //Si el panel puede escribir
-                    if (details.Entity != null)
+                    if (detail.Entity != null)
                     {
                         if (useCase.Pattern != UseCasePattern.Login
                             && useCase.Pattern != UseCasePattern.Search
                             && useCase.Pattern != UseCasePattern.List
                             && useCase.Pattern != UseCasePattern.View)
 
-                            fp.AddWriteMovement(new InterestObject(details.Entity.Name));
-                        fp.AddReadMovement(new InterestObject(details.Entity.Name));
+                            fp.AddWriteMovement(new InterestObject(detail.Entity.Name));
+                        fp.AddReadMovement(new InterestObject(detail.Entity.Name));
                     }
                     // Cascade entities of details are skipped in CRUD, LogicDelete and Login use
                     // cases.
@@ -355,10 +355,10 @@ namespace Asistente.Model.COSMIC
                        || useCase.Pattern == UseCasePattern.Login
                        || useCase.Pattern == UseCasePattern.Login))
                     {
-                        fp = ConvertEditablePanelUpDelCascadeEntities(fp, useCase, details);
+                        fp = ConvertEditablePanelUpDelCascadeEntities(fp, useCase, detail);
                     }
                 }
-                fp = ConvertPanelsControls(fp, screen, useCase, details);
+                fp = ConvertPanelsControls(fp, screen, useCase, detail);
             }
             return fp;
         }

@@ -103,9 +103,9 @@ namespace Asistente.Model.COSMIC
                 }
             }
 
-            catch (Exception Ex_)
+            catch (Exception ex)
             {
-                throw new IOException("The COSMIC summary could not be exported to " + fileName + ".", Ex_);
+                throw new IOException("The COSMIC summary could not be exported to " + fileName + ".", ex);
             }
 
         }

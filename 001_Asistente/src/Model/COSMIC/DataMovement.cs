@@ -12,7 +12,7 @@ namespace Asistente.Model.COSMIC
     {
         /// DataMovement fields
 
-        InterestObject _InterestObject;
+        InterestObject _interestObject;
         DataMovementType _type;
 
         // DataMovement Properties
@@ -22,8 +22,8 @@ namespace Asistente.Model.COSMIC
         /// </summary>
         public InterestObject InterestObject
         {
-            get { return _InterestObject; }
-            set { _InterestObject = value; }
+            get { return _interestObject; }
+            set { _interestObject = value; }
         }
 
 

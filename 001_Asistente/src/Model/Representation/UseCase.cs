@@ -322,9 +322,9 @@ namespace Asistente.Model.Representation
                     {
                         controls.AddRange(md.Master.Controls);
                     }
-                    foreach (EditablePanel details in md.Details)
+                    foreach (EditablePanel detail in md.Details)
                     {
-                        controls.AddRange(details.Controls);
+                        controls.AddRange(detail.Controls);
                     }
                 }
             }
